@@ -89,7 +89,12 @@ public class BusSelectionScriptNew : MonoBehaviour {
 
 	public void unlockAllButtonClicked()
 	{
-	
+		// The unlock is bought through the app store; only a completed purchase unlocks.
+		if(AppStore.Buy("unlockAll"))
+		{
+			PlayerPrefs.SetInt("InAppDone",1);
+			UnLockEveryThing();
+		}
 	}
 
 	public void UnLockEveryThing()

@@ -18,6 +18,7 @@ public abstract class PlayerTest
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "bus-game-test-prefs.txt");
 		File.Delete(PlayerPrefs.path);
 		Console.SetOut(console);
+		AppStore.paid = false;
 		NewRun();
 	}
 

@@ -93,6 +93,22 @@ public class ShowroomTests : PlayerTest
 		Assert.Equal("500", Text("cashText"));
 	}
 
+	static int[] Unlocks() => new[] { "InAppDone", "Bus2Status", "Bus3Status", "Bus4Status" }.Select(k => PlayerPrefs.GetInt(k)).ToArray();
+
+	[Fact]
+	public void UnlockAllUnlocksOnlyAfterACompletedPurchase()
+	{
+		Player.Load("BusSelection");
+		Player.Tap("BusSelectionScriptNew.unlockAllButtonClicked");
+		Assert.True(On("unlockAll"));
+		Assert.Equal(new[] { 0, 0, 0, 0 }, Unlocks());
+
+		AppStore.paid = true;
+		Player.Tap("BusSelectionScriptNew.unlockAllButtonClicked");
+		Assert.False(On("unlockAll"));
+		Assert.Equal(new[] { 1, 1, 1, 1 }, Unlocks());
+	}
+
 	[Fact]
 	public void CompletedPurchaseUnlocksEveryBusOnEachVisit()
 	{
