@@ -101,7 +101,11 @@ public static class Player
 
 	public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name) ?? throw new Exception("no object " + name);
 
-	static GameObject Active(string name) => Find(name).activeInHierarchy ? Find(name) : throw new Exception(name + " is off and touches nothing");
+	static GameObject Active(string name)
+	{
+		GameObject g = Find(name);
+		return g.activeInHierarchy ? g : throw new Exception(name + " is off and touches nothing");
+	}
 
 	public static void Look()
 	{
