@@ -118,7 +118,8 @@ public static class Player
 		string line = indent + g.name + (g.activeSelf ? "" : " off");
 		string text = g.GetComponent<Text>()?.text ?? g.GetComponent<InputField>()?.text;
 		if (text != null) line += " \"" + text + "\"";
-		if (g.GetComponent<Image>() != null) line += g.GetComponent<Image>().enabled ? " image on" : " image off";
+		Image image = g.GetComponent<Image>();
+		if (image != null) line += image.enabled ? " image on" : " image off";
 		if (!t.localPosition.Equals(new Vector3())) line += " position " + t.localPosition;
 		if (!t.eulerAngles.Equals(new Vector3())) line += " rotation " + t.eulerAngles;
 		if (!t.localScale.Equals(new Vector3(1, 1, 1))) line += " scale " + t.localScale;

@@ -67,11 +67,10 @@ namespace UnityEngine
 			if (pending >= 0) Load(pending);
 		}
 
-		public static void Load(int index)
+		static void Load(int index)
 		{
 			objects.Clear();
 			invokes.Clear();
-			doomed.Clear();
 			pending = -1;
 			Application.loadedLevel = index;
 			loads++;
