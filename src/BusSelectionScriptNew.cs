@@ -381,6 +381,7 @@ public class BusSelectionScriptNew : MonoBehaviour {
 		
 		//set the bus status
 		PlayerPrefs.SetInt("Bus"+currentBus+"Status",1);
+		BusStatus(currentBus);
 		
 		
 		//deduct the money

@@ -11,6 +11,8 @@ public class GameCompleteScript : MonoBehaviour {
 	
 	public int[] levelWinPrice;
 	
+	private int fuelUsedThisLevel;
+	
 	// Use this for initialization
 	void Start () {
 		
@@ -20,7 +22,7 @@ public class GameCompleteScript : MonoBehaviour {
 		{
 			levelWinPrice[i]=(i+1)*1000;
 		}
-		// Fuel is added before distance is read, so the distance shown includes this level's fuel.
+		// Fuel is drawn before distance is worked out, as the distance comes from this level's fuel.
 		GetLevelWinPrice();
 		
 		GetFuelText();
@@ -70,9 +72,9 @@ public class GameCompleteScript : MonoBehaviour {
 	
 	private void GetDistanceText()
 	{
-		int fuelUsed=PlayerPrefs.GetInt("FuelUsed");
+		int fuelUsed=fuelUsedThisLevel;
 		
-		// Distance is the stored running fuel total times 20, e.g. 15 litres shows as 300 Km.
+		// Distance is this level's fuel times 20, e.g. 15 litres shows as 300 Km.
 		int distance=fuelUsed*20;		//for this level
 		distanceText.text=distance+" Km";
 		
@@ -88,7 +90,7 @@ public class GameCompleteScript : MonoBehaviour {
 	{
 		// Fuel is random from 1 to 19; Random.Range on ints excludes the upper bound.
 		int fuelUsed=Random.Range(1,20);
-		int tempVariable=fuelUsed;
+		fuelUsedThisLevel=fuelUsed;
 		
 		
 		
@@ -96,7 +98,7 @@ public class GameCompleteScript : MonoBehaviour {
 		
 		
 		int fuelUsedTemp=PlayerPrefs.GetInt("FuelUsed");
-		fuelUsedTemp+=tempVariable;
+		fuelUsedTemp+=fuelUsedThisLevel;
 		
 		PlayerPrefs.SetInt("FuelUsed",fuelUsedTemp);
 	}

@@ -11,6 +11,8 @@ public class GameOverScript : MonoBehaviour
 	public Text distanceText;
 	
 	public int[] levelFailPrice;
+	
+	private int fuelUsedThisLevel;
 	// Use this for initialization
 	void Start () 
 	{
@@ -21,7 +23,7 @@ public class GameOverScript : MonoBehaviour
 		}
 		
 		GetLevelFailPrice();
-		// This order matters: fuel is added first so the distance reflects it.
+		// This order matters: fuel is drawn first and the distance is worked out from it.
 		GetFuelText();
 		GetDistanceText();	
 		
@@ -29,7 +31,7 @@ public class GameOverScript : MonoBehaviour
 	
 	private void GetDistanceText()
 	{
-		int fuelUsed=PlayerPrefs.GetInt("FuelUsed");
+		int fuelUsed=fuelUsedThisLevel;
 		int distance=fuelUsed*20;		//for this level
 		distanceText.text=distance+" Km";
 		
@@ -44,12 +46,12 @@ public class GameOverScript : MonoBehaviour
 	{
 		// Fuel is random from 1 to 19, the same as on the complete screen.
 		int fuelUsed=Random.Range(1,20);
-		int tempVariable=fuelUsed;
+		fuelUsedThisLevel=fuelUsed;
 
 		fuelText.text=fuelUsed+" Ltr";
 		
 		int fuelUsedTemp=PlayerPrefs.GetInt("FuelUsed");
-		fuelUsedTemp+=tempVariable;
+		fuelUsedTemp+=fuelUsedThisLevel;
 		PlayerPrefs.SetInt("FuelUsed",fuelUsedTemp);
 	}	
 	

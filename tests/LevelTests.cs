@@ -96,6 +96,8 @@ public class LevelTests : PlayerTest
 	public void FirstPassengerAtTheFinalDropOffCompletesTheLevel()
 	{
 		PlayerPrefs.SetInt("CurrentLeve1", 2);
+		PlayerPrefs.SetInt("FuelUsed", 5);
+		PlayerPrefs.SetInt("DistanceCoverd", 100);
 		Player.Load("Level3");
 		Player.Enter("LastStop", "Bus");
 		Assert.Equal("passenger1,passenger2,passenger3", Shown("passenger1", "passenger2", "passenger3"));
@@ -106,11 +108,11 @@ public class LevelTests : PlayerTest
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal("$ 3000", panel.cashText.text);
 		Assert.Equal(3000, PlayerPrefs.GetInt("UserCash"));
-		int fuel = PlayerPrefs.GetInt("FuelUsed");
+		int fuel = PlayerPrefs.GetInt("FuelUsed") - 5;
 		Assert.InRange(fuel, 1, 19);
 		Assert.Equal(fuel + " Ltr", panel.fuelText.text);
 		Assert.Equal(fuel * 20 + " Km", panel.distanceText.text);
-		Assert.Equal(fuel * 20, PlayerPrefs.GetInt("DistanceCoverd"));
+		Assert.Equal(100 + fuel * 20, PlayerPrefs.GetInt("DistanceCoverd"));
 		Assert.Equal(4, PlayerPrefs.GetInt("totalLevels"));
 
 		Player.Tap("GameCompleteScript.Next");
@@ -142,6 +144,7 @@ public class LevelTests : PlayerTest
 	public void HurdleHitShowsGameOverWithNoRewardThenRestartOrHome()
 	{
 		PlayerPrefs.SetInt("FuelUsed", 5);
+		PlayerPrefs.SetInt("DistanceCoverd", 100);
 		Player.Load("Level2");
 		Player.Hit("Hurdle");
 		GameOverScript panel = Player.Find("GameOverPanel").GetComponent<GameOverScript>();
@@ -149,9 +152,10 @@ public class LevelTests : PlayerTest
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal("$ 0", panel.cashText.text);
 		Assert.Equal(0, PlayerPrefs.GetInt("UserCash"));
-		int fuel = PlayerPrefs.GetInt("FuelUsed");
-		Assert.Equal(fuel - 5 + " Ltr", panel.fuelText.text);
+		int fuel = PlayerPrefs.GetInt("FuelUsed") - 5;
+		Assert.Equal(fuel + " Ltr", panel.fuelText.text);
 		Assert.Equal(fuel * 20 + " Km", panel.distanceText.text);
+		Assert.Equal(100 + fuel * 20, PlayerPrefs.GetInt("DistanceCoverd"));
 
 		int loads = Engine.loads;
 		Player.Tap("GameOverScript.Restart");
