@@ -72,10 +72,8 @@ public class GameCompleteScript : MonoBehaviour {
 	
 	private void GetDistanceText()
 	{
-		int fuelUsed=fuelUsedThisLevel;
-		
 		// Distance is this level's fuel times 20, e.g. 15 litres shows as 300 Km.
-		int distance=fuelUsed*20;		//for this level
+		int distance=fuelUsedThisLevel*20;		//for this level
 		distanceText.text=distance+" Km";
 		
 		//get total distance of all levels
@@ -89,12 +87,11 @@ public class GameCompleteScript : MonoBehaviour {
 	private void GetFuelText()
 	{
 		// Fuel is random from 1 to 19; Random.Range on ints excludes the upper bound.
-		int fuelUsed=Random.Range(1,20);
-		fuelUsedThisLevel=fuelUsed;
+		fuelUsedThisLevel=Random.Range(1,20);
 		
 		
 		
-		fuelText.text=fuelUsed+" Ltr";
+		fuelText.text=fuelUsedThisLevel+" Ltr";
 		
 		
 		int fuelUsedTemp=PlayerPrefs.GetInt("FuelUsed");

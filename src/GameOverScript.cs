@@ -31,8 +31,7 @@ public class GameOverScript : MonoBehaviour
 	
 	private void GetDistanceText()
 	{
-		int fuelUsed=fuelUsedThisLevel;
-		int distance=fuelUsed*20;		//for this level
+		int distance=fuelUsedThisLevel*20;		//for this level
 		distanceText.text=distance+" Km";
 		
 		//get total distance of all levels
@@ -45,10 +44,9 @@ public class GameOverScript : MonoBehaviour
 	private void GetFuelText()
 	{
 		// Fuel is random from 1 to 19, the same as on the complete screen.
-		int fuelUsed=Random.Range(1,20);
-		fuelUsedThisLevel=fuelUsed;
+		fuelUsedThisLevel=Random.Range(1,20);
 
-		fuelText.text=fuelUsed+" Ltr";
+		fuelText.text=fuelUsedThisLevel+" Ltr";
 		
 		int fuelUsedTemp=PlayerPrefs.GetInt("FuelUsed");
 		fuelUsedTemp+=fuelUsedThisLevel;
