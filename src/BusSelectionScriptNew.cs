@@ -409,8 +409,8 @@ public class BusSelectionScriptNew : MonoBehaviour {
 		PlayerPrefs.SetInt("SelectedBus",currentBus);
 			// An interstitial is shown before the level select scene loads; this needs a
 			// GoogleMobileAdsDemoScript in the scene.
-			GoogleMobileAdsDemoScript HandleUserEarnedReward = FindObjectOfType(typeof(GoogleMobileAdsDemoScript)) as GoogleMobileAdsDemoScript;
-			HandleUserEarnedReward.ShowInterstitial();
+			GoogleMobileAdsDemoScript googleMobileAdsDemoScript = FindObjectOfType(typeof(GoogleMobileAdsDemoScript)) as GoogleMobileAdsDemoScript;
+			googleMobileAdsDemoScript.ShowInterstitial();
 		Application.LoadLevel("LevelSelection");
 		}
 		else
